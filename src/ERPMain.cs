@@ -109,7 +109,7 @@ namespace ERPManager
             {
                 return;
             }
-            int logdd = logPath.LastIndexOf('\\');
+            int logdd = logPath.LastIndexOfAny(new char[] { '\\', '/' });
             paths = logPath.Substring(0, logdd);
             paths += logName;
 
@@ -604,7 +604,7 @@ namespace ERPManager
             {
                 tbErpInfo = tbErpInfo.Substring(0, tbErpInfo.Length - 1);
             }
-            tbErpInfo += "]";
+            tbErpInfo += "]}]";
 
             if (!checkErpBackupFolder())
             {
@@ -736,7 +736,7 @@ namespace ERPManager
                                                     insertColums += dtColumn.Rows[k]["COLUMN_NAME"]?.ToString();
                                                     if (rowObj[dtColumn.Rows[k]["COLUMN_NAME"]].ToString().Length > 0)
                                                     {
-                                                        string config = (rowObj[dtColumn.Rows[k]["COLUMN_NAME"]]).ToString().Substring(1, rowObj[dtColumn.Rows[k]["COLUMN_NAME"]].ToString().Length - 2);
+                                                        string config = (rowObj[dtColumn.Rows[k]["COLUMN_NAME"]]).ToString().Replace("'", "''");
                                                         insertValues += "'" + config + "'";
                                                     }
                                                     else
@@ -750,7 +750,7 @@ namespace ERPManager
                                                     insertColums += dtColumn.Rows[k]["COLUMN_NAME"]?.ToString() + ",";
                                                     if (rowObj[dtColumn.Rows[k]["COLUMN_NAME"]].ToString().Length > 0)
                                                     {
-                                                        string config = (rowObj[dtColumn.Rows[k]["COLUMN_NAME"]]).ToString().Substring(1, rowObj[dtColumn.Rows[k]["COLUMN_NAME"]].ToString().Length - 2);
+                                                        string config = (rowObj[dtColumn.Rows[k]["COLUMN_NAME"]]).ToString().Replace("'", "''");
                                                         insertValues += "'" + config + "' , ";
                                                     }
                                                     else

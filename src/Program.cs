@@ -1,0 +1,20 @@
+using System;
+using System.Windows.Forms;
+using ERPManager.Global;
+
+namespace ERPManager
+{
+    static class Program
+    {
+        /// <summary>
+        /// 해당 애플리케이션의 주 진입점입니다.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(SessionERP.getLoginInstance());
+        }
+    }
+}
