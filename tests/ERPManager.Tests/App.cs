@@ -10,6 +10,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using ERPManager.Database;
+using ERPManager.Global;
 using Xunit;
 
 // The program keeps its session in statics and its backup folder under the working folder: one test at a time.
@@ -25,7 +26,8 @@ namespace ERPManager.Tests
     public sealed class App : IDisposable
     {
         public const string BackupFolder = "C:/BelbevexBank/InsideBank/ERPBackup";
-        // DirectoryInfo.Exists does not map backslashes under Mono: checkErpBackupFolder finds this name, a link.
+        // DirectoryInfo.Exists does not map backslashes under Mono: links named like the program's folders (as in
+        // the README) let checkErpBackupFolder and the file dialog find them.
         public const string InsideBankRoot = @"C:\BelbevexBank\InsideBank";
         const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
@@ -43,7 +45,7 @@ namespace ERPManager.Tests
             string work = Path.Combine(Path.GetTempPath(), "erpmanager-tests", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(work, BackupFolder));
             Directory.SetCurrentDirectory(work);
-            Shell("ln -s C:/BelbevexBank/InsideBank '" + InsideBankRoot + "'");
+            Shell("ln -s C:/BelbevexBank/InsideBank '" + InsideBankRoot + "' && ln -s " + BackupFolder + " '" + InsideBankRoot + "\\ERPBackup'");
 
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -60,6 +62,7 @@ namespace ERPManager.Tests
             stub.StandardOutput.ReadLine(); // listening
             stub.StandardOutput.BaseStream.CopyToAsync(Stream.Null);
 
+            SessionERP._dbconnect = null; // as in a new process: an earlier run may have left its dialog open
             ERPMain[] earlier = Application.OpenForms.Cast<Form>().ToArray().OfType<ERPMain>().ToArray();
             ui = new Thread(() => typeof(ERPMain).Assembly.EntryPoint.Invoke(null, null));
             ui.SetApartmentState(ApartmentState.STA);
@@ -105,7 +108,7 @@ namespace ERPManager.Tests
         public Form Connect(int port)
         {
             Call("접속ToolStripMenuItem_Click");
-            Form dialog = Application.OpenForms.Cast<Form>().Single(f => f.Name == "DBConnect");
+            Form dialog = SessionERP._dbconnect;
             Run(() =>
             {
                 foreach (string field in new[] { "tbServerIP=127.0.0.1", "tbPort=" + port, "tbDBName=ERP", "tbUserID=sa", "tbPassword=secret" })
