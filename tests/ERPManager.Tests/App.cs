@@ -74,11 +74,10 @@ namespace ERPManager.Tests
             }
         }
 
-        /// <summary>A field of ERPMain: its controls, dbm, filePath, fileInfo.</summary>
+        /// <summary>A field of ERPMain: its controls and dbm.</summary>
         public object this[string field]
         {
             get { return Ui(() => typeof(ERPMain).GetField(field, Members).GetValue(Main)); }
-            set { Ui<object>(() => { typeof(ERPMain).GetField(field, Members).SetValue(Main, value); return null; }); }
         }
 
         public DatabaseManager Dbm
