@@ -73,7 +73,7 @@ class TdsSession
                     case 0x01: Batch(o, Encoding.Unicode.GetString(data, Headers(data), data.Length - Headers(data))); break;
                     case 0x0E: Transaction(o, data); break;
                     case 0x06: Done(o, 0x20, 0); break;
-                    default: Error(o, "unsupported request type " + type); Done(o, 0x02, 0); break;
+                    default: Error(o, "unsupported request type " + type); break;
                 }
                 Send(o.ToArray());
             }
@@ -190,7 +190,6 @@ class TdsSession
         catch (SqliteException e)
         {
             Error(o, e.Message);
-            Done(o, 0x02, 0);
         }
     }
 
@@ -257,14 +256,12 @@ class TdsSession
             else
             {
                 Error(o, "unsupported transaction request " + request);
-                Done(o, 0x02, 0);
                 return;
             }
         }
         catch (SqliteException e)
         {
             Error(o, e.Message);
-            Done(o, 0x02, 0);
             return;
         }
         Token(o, 0xE3, env);
@@ -280,6 +277,7 @@ class TdsSession
         tx = null;
     }
 
+    // ERROR token (class 16) and DONE_ERROR; the connection stays usable.
     static void Error(MemoryStream o, string message)
     {
         var e = new MemoryStream();
@@ -291,6 +289,7 @@ class TdsSession
         BVarChar(e, "");
         U32(e, 1);
         Token(o, 0xAA, e);
+        Done(o, 0x02, 0); // DONE_ERROR
     }
 
     static void Done(MemoryStream o, int status, long count)

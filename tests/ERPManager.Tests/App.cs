@@ -117,6 +117,18 @@ namespace ERPManager.Tests
             return dialog;
         }
 
+        /// <summary>The one backup file in the backup folder.</summary>
+        public static string BackupFile()
+        {
+            return Directory.GetFiles(BackupFolder, "ERPConInfo_*.txt").Single();
+        }
+
+        /// <summary>The log.txt beside the backups.</summary>
+        public static string Log()
+        {
+            return System.IO.File.ReadAllText(Path.Combine(BackupFolder, "log.txt"));
+        }
+
         /// <summary>The rows of a table as the program reads them, one line a row.</summary>
         public string Table(string name)
         {

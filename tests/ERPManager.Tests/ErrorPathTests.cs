@@ -77,7 +77,7 @@ namespace ERPManager.Tests
                     Assert.Equal(i + 2, lines.Length);
                     Assert.EndsWith(expected[i] + "\r", lines[i]);
                 }
-                Assert.EndsWith(app.Text("tbERPStatus"), File.ReadAllText(Path.Combine(App.BackupFolder, "log.txt")));
+                Assert.EndsWith(app.Text("tbERPStatus"), App.Log());
 
                 app.File = null;
                 string before = app.Text("tbERPStatus");
@@ -96,7 +96,7 @@ namespace ERPManager.Tests
                 app.Connect(app.Port);
                 Assert.Equal(0, app.Dbm.ExecuteNonQuery("DROP TABLE GERP_MAP_TABLE_DTL;"));
                 app.Call("btnBackUp_Click");
-                app.File = Directory.GetFiles(App.BackupFolder, "ERPConInfo_*.txt").Single();
+                app.File = App.BackupFile();
                 Assert.DoesNotContain("GERP_MAP_TABLE_DTL", File.ReadAllText(app.File));
                 Assert.Contains("외부ERP연동정보 백업완료.", app.Text("tbERPStatus"));
 
@@ -114,7 +114,7 @@ namespace ERPManager.Tests
             {
                 app.Connect(app.Port);
                 app.Call("btnBackUp_Click");
-                app.File = Directory.GetFiles(App.BackupFolder, "ERPConInfo_*.txt").Single();
+                app.File = App.BackupFile();
                 File.WriteAllText(app.File, File.ReadAllText(app.File).Replace("'SYNC_CYCLE' , '10'", "'SYNC_CYCLE'"));
                 Assert.Equal(0, app.Dbm.ExecuteNonQuery("DELETE FROM GERP_MAP_TABLE;"));
 

@@ -15,16 +15,6 @@ namespace ERPManager.Tests
         const string Changes = "DELETE FROM GERP_MAP_TABLE_DTL; UPDATE GSYS_ENV_CO SET ENV_VALUE = 'changed';";
         const string Restored = "MAP01|SLIP_NO|\nMAP01|SLIP_STAT|STAT = 'Y'1000|ERP_TYPE|SAP\n1000|SYNC_CYCLE|10";
 
-        static string BackupFile()
-        {
-            return Directory.GetFiles(App.BackupFolder, "ERPConInfo_*.txt").Single();
-        }
-
-        static string Log()
-        {
-            return File.ReadAllText(Path.Combine(App.BackupFolder, "log.txt"));
-        }
-
         [Fact]
         public void Start_OpensERPMainFromAHiddenRoot()
         {
@@ -84,7 +74,7 @@ namespace ERPManager.Tests
                 app.Connect(app.Port);
                 app.Call("btnBackUp_Click");
 
-                string file = BackupFile();
+                string file = App.BackupFile();
                 Assert.Matches(@"ERPConInfo_\d{14}\.txt$", file);
                 Assert.Equal(new[]
                 {
@@ -102,7 +92,7 @@ namespace ERPManager.Tests
                 }, File.ReadAllText(file).Split('|').Select(s => s.Trim()));
                 string status = app.Text("tbERPStatus");
                 Assert.Matches(@"^\d{4}\.\d\d\.\d\d \d\d:\d\d:\d\d 외부ERP연동정보 백업완료\. \(경로: C:\\BelbevexBank\\InsideBank\\ERPBackup\\" + Path.GetFileName(file) + @"\) \r\n$", status);
-                Assert.Equal(status, Log());
+                Assert.Equal(status, App.Log());
                 Assert.Equal("대기 중입니다.", app.Text("statusLb"));
             }
         }
@@ -116,7 +106,7 @@ namespace ERPManager.Tests
                 app.Call("btnBackUp_Click");
                 Assert.Equal(0, app.Dbm.ExecuteNonQuery(Changes));
 
-                app.File = BackupFile();
+                app.File = App.BackupFile();
                 app.Call("btnERPAuto_Click");
 
                 Assert.Equal(new[] { "ERP연동 테이블명과 컬럼정보가 모두 동일해야합니다.\r\n진행하시겠습니까?" }, app.Messages);
@@ -125,7 +115,7 @@ namespace ERPManager.Tests
                 foreach (string table in new[] { "GERP_DSN_INFO", "GERP_MAP_TABLE", "GERP_MAP_TABLE_DTL", "GSYS_ENV_CO" })
                     Assert.Contains(" " + table + " 복구완료. \r\n", status);
                 Assert.DoesNotContain("복구실패", status);
-                Assert.EndsWith(status, Log());
+                Assert.EndsWith(status, App.Log());
             }
         }
 
@@ -150,13 +140,13 @@ namespace ERPManager.Tests
                 app.Connect(app.Port);
                 app.Call("btnJSONBackup_Click");
 
-                JToken settings = JArray.Parse(File.ReadAllText(BackupFile()))[0]["ERP_SETTING"];
+                JToken settings = JArray.Parse(File.ReadAllText(App.BackupFile()))[0]["ERP_SETTING"];
                 Assert.Equal(new[] { "GERP_DSN_INFO", "GERP_MAP_TABLE", "GERP_MAP_TABLE_DTL", "GSYS_ENV_CO" }, settings.Select(t => ((JProperty)t.First).Name));
                 JToken condition = settings[2]["GERP_MAP_TABLE_DTL"][1];
                 Assert.Equal("SLIP_STAT", (string)condition["COL_NAME"]);
                 Assert.Equal("STAT = 'Y'", (string)condition["COL_COND_VALUE"]);
                 Assert.Equal("\"Server=erp.local;Database=ERPDB;User=erp\"", (string)settings[0]["GERP_DSN_INFO"][0]["CONFIG_INFO"]);
-                Assert.Contains("외부ERP연동정보 백업완료.", Log());
+                Assert.Contains("외부ERP연동정보 백업완료.", App.Log());
             }
         }
 
@@ -170,7 +160,7 @@ namespace ERPManager.Tests
                 string before = app.Table("GERP_DSN_INFO");
                 Assert.Equal(0, app.Dbm.ExecuteNonQuery(Changes + " DELETE FROM GERP_DSN_INFO;"));
 
-                app.File = BackupFile();
+                app.File = App.BackupFile();
                 app.Call("btnJSONAuto_Click");
 
                 Assert.Equal(Restored, app.Table("GERP_MAP_TABLE_DTL") + app.Table("GSYS_ENV_CO"));
