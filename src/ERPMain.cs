@@ -172,7 +172,7 @@ namespace ERPManager
             }
 
             File.WriteAllText(filePath, parsingText);
-            tbERPStatus.Text = Formatter.Date(DateHelper.CurrentDate(), ".") + " " + Formatter.Time(DateHelper.CurrentTime()) + " 외부ERP연동정보 백업완료. " + "(경로: " + filePath + ") " + "\r\n";
+            tbERPStatus.Text += Formatter.Date(DateHelper.CurrentDate(), ".") + " " + Formatter.Time(DateHelper.CurrentTime()) + " 외부ERP연동정보 백업완료. " + "(경로: " + filePath + ") " + "\r\n";
             set로그기록(tbERPStatus.Text, filePath);
             return true;
         }
@@ -291,7 +291,7 @@ namespace ERPManager
                 get테이블컬럼조회(tbName, out dtColumns);
                 get상세정보조회(tbName, out dtInfo);
 
-                if (dtColumns.Rows.Count == 0)
+                if (dtColumns == null || dtInfo == null || dtColumns.Rows.Count == 0)
                 {
                     tbERPStatus.Text += Formatter.Date(DateHelper.CurrentDate(), ".") + " " + Formatter.Time(DateHelper.CurrentTime()) + " " + tbName + " 테이블이 존재하지 않습니다. " + "\r\n";
                     continue;
@@ -318,7 +318,7 @@ namespace ERPManager
                                     insertColums += dtColumns.Rows[k]["COLUMN_NAME"]?.ToString();
                                     if(dtInfo.Rows[j][dtColumns.Rows[k]["COLUMN_NAME"].ToString()].ToString().Length > 0)
                                     {
-                                        string config = dtInfo.Rows[j][dtColumns.Rows[k]["COLUMN_NAME"].ToString()].ToString();
+                                        string config = dtInfo.Rows[j][dtColumns.Rows[k]["COLUMN_NAME"].ToString()].ToString().Replace("'", "''");
                                         insertValues += "'" + config +"'";
                                     }else
                                     {
@@ -331,7 +331,7 @@ namespace ERPManager
                                     insertColums += dtColumns.Rows[k]["COLUMN_NAME"]?.ToString() + ",";
                                     if (dtInfo.Rows[j][dtColumns.Rows[k]["COLUMN_NAME"].ToString()].ToString().Length > 0)
                                     {
-                                        string config = dtInfo.Rows[j][dtColumns.Rows[k]["COLUMN_NAME"].ToString()].ToString();
+                                        string config = dtInfo.Rows[j][dtColumns.Rows[k]["COLUMN_NAME"].ToString()].ToString().Replace("'", "''");
                                         insertValues += "'" + config + "' , ";
                                     }
                                     else
@@ -382,12 +382,12 @@ namespace ERPManager
                                 if (k == dtColumns.Rows.Count - 1)
                                 {
                                     insertColums += dtColumns.Rows[k]["COLUMN_NAME"]?.ToString();
-                                    insertValues += "'"+ dtInfo.Rows[j][dtColumns.Rows[k]["COLUMN_NAME"].ToString()]?.ToString() + "'";
+                                    insertValues += "'"+ dtInfo.Rows[j][dtColumns.Rows[k]["COLUMN_NAME"].ToString()]?.ToString().Replace("'", "''") + "'";
                                 }
                                 else
                                 {
                                     insertColums += dtColumns.Rows[k]["COLUMN_NAME"]?.ToString() + ",";
-                                    insertValues += "'" + dtInfo.Rows[j][dtColumns.Rows[k]["COLUMN_NAME"].ToString()]?.ToString() + "' , ";
+                                    insertValues += "'" + dtInfo.Rows[j][dtColumns.Rows[k]["COLUMN_NAME"].ToString()]?.ToString().Replace("'", "''") + "' , ";
                                 }
                             }
                         }
@@ -460,7 +460,7 @@ namespace ERPManager
                     }
 
 
-                    string[] splitTb = fileInfo.Split(new Char[] { '|' });
+                    string[] splitTb = fileInfo.Split(new string[] { "\r\n | " }, StringSplitOptions.None);
                     if (splitTb == null || splitTb.Length == 0)
                     {
                         tbERPStatus.Text += Formatter.Date(DateHelper.CurrentDate(), ".") + " " + Formatter.Time(DateHelper.CurrentTime()) + " 외부ERP연동 정보를 가져오지 못하였습니다. 파일을 확인해주세요." + "\r\n";
@@ -469,7 +469,7 @@ namespace ERPManager
                     }
                     for (int j = 0; j < splitTb.Length; j++)
                     {
-                        if (splitTb[j].Contains(tableName))
+                        if (splitTb[j].StartsWith("DELETE FROM " + tableName + ";") || splitTb[j].StartsWith("INSERT INTO " + tableName + "("))
                         {
                             sqlinfo += splitTb[j].ToString();
                         }
@@ -528,7 +528,7 @@ namespace ERPManager
 
                 get테이블컬럼조회(tbName, out dtColumns);
                 get상세정보조회(tbName, out dtInfo);
-                if (dtInfo != null && dtInfo.Rows.Count > 0)
+                if (dtColumns != null && dtInfo != null && dtInfo.Rows.Count > 0)
                 {
                     tbErpInfo += "{\"" + tbName + "\":[";   //테이블 괄호 열림
                     for (int j = 0; j < dtInfo.Rows.Count; j++)
@@ -545,12 +545,12 @@ namespace ERPManager
                                 if (k == dtColumns.Rows.Count - 1)
                                 {
 
-                                    tbErpInfo += "\"" + dtColumns.Rows[k]["COLUMN_NAME"].ToString() + "\":'\"" + dtInfo.Rows[j][k].ToString().Replace("'", "''''") + "\"'}";
+                                    tbErpInfo += "\"" + dtColumns.Rows[k]["COLUMN_NAME"].ToString() + "\":" + JsonConvert.ToString("\"" + dtInfo.Rows[j][k].ToString() + "\"", '\'') + "}";
                                 }
                                 else
                                 {
 
-                                    tbErpInfo += "\"" + dtColumns.Rows[k]["COLUMN_NAME"].ToString() + "\":'\"" + dtInfo.Rows[j][k].ToString().Replace("'", "''''") + "\"',";
+                                    tbErpInfo += "\"" + dtColumns.Rows[k]["COLUMN_NAME"].ToString() + "\":" + JsonConvert.ToString("\"" + dtInfo.Rows[j][k].ToString() + "\"", '\'') + ",";
                                 }
                             }
                             else if (dtColumns.Rows[k]["COLUMN_NAME"].ToString().Contains("COL_COND_VALUE"))
@@ -558,12 +558,12 @@ namespace ERPManager
                                 if (k == dtColumns.Rows.Count - 1)
                                 {
 
-                                    tbErpInfo += "\"" + dtColumns.Rows[k]["COLUMN_NAME"].ToString() + "\":'" + dtInfo.Rows[j][k].ToString().Replace("'", "\\'") + "'}";
+                                    tbErpInfo += "\"" + dtColumns.Rows[k]["COLUMN_NAME"].ToString() + "\":" + JsonConvert.ToString(dtInfo.Rows[j][k].ToString(), '\'') + "}";
                                 }
                                 else
                                 {
 
-                                    tbErpInfo += "\"" + dtColumns.Rows[k]["COLUMN_NAME"].ToString() + "\":'" + dtInfo.Rows[j][k].ToString().Replace("'", "\\'") + "',";
+                                    tbErpInfo += "\"" + dtColumns.Rows[k]["COLUMN_NAME"].ToString() + "\":" + JsonConvert.ToString(dtInfo.Rows[j][k].ToString(), '\'') + ",";
                                 }
                             }
                             else
@@ -571,12 +571,12 @@ namespace ERPManager
                                 if (k == dtColumns.Rows.Count - 1)
                                 {
 
-                                    tbErpInfo += "\"" + dtColumns.Rows[k]["COLUMN_NAME"].ToString() + "\":\"" + dtInfo.Rows[j][k].ToString().Replace("'", "''''") + "\"}";
+                                    tbErpInfo += "\"" + dtColumns.Rows[k]["COLUMN_NAME"].ToString() + "\":" + JsonConvert.ToString(dtInfo.Rows[j][k].ToString()) + "}";
                                 }
                                 else
                                 {
 
-                                    tbErpInfo += "\"" + dtColumns.Rows[k]["COLUMN_NAME"].ToString() + "\":\"" + dtInfo.Rows[j][k].ToString().Replace("'", "''''") + "\",";
+                                    tbErpInfo += "\"" + dtColumns.Rows[k]["COLUMN_NAME"].ToString() + "\":" + JsonConvert.ToString(dtInfo.Rows[j][k].ToString()) + ",";
                                 }
                             }
                             
@@ -705,7 +705,7 @@ namespace ERPManager
                                                     insertColums += dtColumn.Rows[k]["COLUMN_NAME"]?.ToString();
                                                     if (rowObj[dtColumn.Rows[k]["COLUMN_NAME"]].ToString().Length > 0)
                                                     {
-                                                        string config = (rowObj[dtColumn.Rows[k]["COLUMN_NAME"]]).ToString().Substring(1, rowObj[dtColumn.Rows[k]["COLUMN_NAME"]].ToString().Length - 2);
+                                                        string config = (rowObj[dtColumn.Rows[k]["COLUMN_NAME"]]).ToString().Substring(1, rowObj[dtColumn.Rows[k]["COLUMN_NAME"]].ToString().Length - 2).Replace("'", "''");
                                                         insertValues += "'" + config + "'";
                                                     }
                                                     else
@@ -719,12 +719,12 @@ namespace ERPManager
                                                     insertColums += dtColumn.Rows[k]["COLUMN_NAME"]?.ToString() + ",";
                                                     if (rowObj[dtColumn.Rows[k]["COLUMN_NAME"]].ToString().Length > 0)
                                                     {
-                                                        string config = (rowObj[dtColumn.Rows[k]["COLUMN_NAME"]]).ToString().Substring(1, rowObj[dtColumn.Rows[k]["COLUMN_NAME"]].ToString().Length - 2);
+                                                        string config = (rowObj[dtColumn.Rows[k]["COLUMN_NAME"]]).ToString().Substring(1, rowObj[dtColumn.Rows[k]["COLUMN_NAME"]].ToString().Length - 2).Replace("'", "''");
                                                         insertValues += "'" + config + "' , ";
                                                     }
                                                     else
                                                     {
-                                                        insertValues += "''";
+                                                        insertValues += "'' , ";
                                                     }
                                                 }
                                             }
@@ -755,7 +755,7 @@ namespace ERPManager
                                                     }
                                                     else
                                                     {
-                                                        insertValues += "''";
+                                                        insertValues += "'' , ";
                                                     }
                                                 }
                                             }
@@ -764,12 +764,12 @@ namespace ERPManager
                                                 if (k == dtColumn.Rows.Count - 1)
                                                 {
                                                     insertColums += dtColumn.Rows[k]["COLUMN_NAME"]?.ToString();
-                                                    insertValues += "'" + rowObj[dtColumn.Rows[k]["COLUMN_NAME"]]?.ToString() + "'";
+                                                    insertValues += "'" + rowObj[dtColumn.Rows[k]["COLUMN_NAME"]]?.ToString().Replace("'", "''") + "'";
                                                 }
                                                 else
                                                 {
                                                     insertColums += dtColumn.Rows[k]["COLUMN_NAME"]?.ToString() + ",";
-                                                    insertValues += "'" + rowObj[dtColumn.Rows[k]["COLUMN_NAME"]]?.ToString() + "' , ";
+                                                    insertValues += "'" + rowObj[dtColumn.Rows[k]["COLUMN_NAME"]]?.ToString().Replace("'", "''") + "' , ";
                                                 }
                                             }
                                         }

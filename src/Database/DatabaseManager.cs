@@ -50,8 +50,8 @@ namespace ERPManager.Database{
         }
 
         /// <summary>
-        /// On a Closed transition with a non-empty connection string this calls Connect, which
-        /// itself disposes the current connection first.
+        /// On a Closed transition that dbClose did not make, with a non-empty connection string,
+        /// this calls Connect, which itself disposes the current connection first.
         /// </summary>
         public void _dbCon_StateChange(object sender, StateChangeEventArgs e)
         {
@@ -65,8 +65,8 @@ namespace ERPManager.Database{
                 
                 Trace.WriteLine("Disconnected...");
                 {
-                    // dbClose sets _dbCon to null only after Close, so a close made by dbClose
-                    // still sees a non-null _dbCon here and enters the retry branch.
+                    // dbClose detaches this handler before Close, so only a close it did not make
+                    // enters the retry branch.
                     if (_dbCon != null)
                         if (!string.IsNullOrEmpty(_sConnString))
                         {
@@ -86,6 +86,7 @@ namespace ERPManager.Database{
         {
             if (_dbCon != null)
             {
+                _dbCon.StateChange -= new StateChangeEventHandler(_dbCon_StateChange);
                 if (_dbCon.State == System.Data.ConnectionState.Open)
                     _dbCon.Close();
                 _dbCon.Dispose();
@@ -257,8 +258,8 @@ namespace ERPManager.Database{
                     dbCmd.CommandText   = szQuery;
                     dbCmd.CommandTimeout= 3000;
                     dbCmd.ExecuteNonQuery();
-                    // On an exception Commit is skipped; the uncommitted transaction is not rolled
-                    // back explicitly here.
+                    // On an exception Commit is skipped; disposing the transaction in finally rolls
+                    // it back.
                     EndTransaction(dbCmd);
                 }
                 Trace.WriteLine(string.Format("DB 조회시간 : {0:0.000} sec", (Environment.TickCount - iStartTime) / 1000f));
@@ -274,6 +275,8 @@ namespace ERPManager.Database{
             {
                 try
                 {
+                    if (dbCmd != null && dbCmd.Transaction != null)
+                        dbCmd.Transaction.Dispose();
                     if (dbCmd != null)
                         dbCmd.Dispose();
 
@@ -335,6 +338,8 @@ namespace ERPManager.Database{
             {
                 try
                 {
+                    if (dbCmd != null && dbCmd.Transaction != null)
+                        dbCmd.Transaction.Dispose();
                     if (dbCmd != null)
                         dbCmd.Dispose();
 

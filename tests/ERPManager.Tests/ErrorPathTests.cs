@@ -98,12 +98,17 @@ namespace ERPManager.Tests
                 app.Call("btnBackUp_Click");
                 app.File = App.BackupFile();
                 Assert.DoesNotContain("GERP_MAP_TABLE_DTL", File.ReadAllText(app.File));
+                Assert.Contains(" GERP_MAP_TABLE_DTL 테이블이 존재하지 않습니다. \r\n", app.Text("tbERPStatus"));
                 Assert.Contains("외부ERP연동정보 백업완료.", app.Text("tbERPStatus"));
 
                 Assert.Equal(0, app.Dbm.ExecuteNonQuery("DROP TABLE GERP_MAP_RFC_PARAM_CODE;"));
                 app.Call("btnERPAuto_Click");
                 Assert.Contains(" GERP_MAP_RFC_PARAM_CODE 테이블이 존재하지 않습니다. \r\n", app.Text("tbERPStatus"));
                 Assert.Contains(" GSYS_ENV_CO 복구완료. \r\n", app.Text("tbERPStatus"));
+
+                app.Dbm.ConnectionString = app.Dbm.ConnectionString.Replace("," + app.Port, "," + (app.Port + 1));
+                app.Call("btnBackUp_Click");
+                Assert.Contains(" GERP_DSN_INFO 테이블이 존재하지 않습니다. \r\n", app.Text("tbERPStatus"));
             }
         }
 
@@ -123,7 +128,7 @@ namespace ERPManager.Tests
                 Assert.Contains(" GSYS_ENV_CO 복구실패. \r\n", app.Text("tbERPStatus"));
                 Assert.Contains(" GERP_MAP_TABLE 복구완료. \r\n", app.Text("tbERPStatus"));
                 Assert.Equal(GsysEnvCo, app.Table("GSYS_ENV_CO"));
-                Assert.Equal("MAP01|SALES_SLIP|매출전표", app.Table("GERP_MAP_TABLE"));
+                Assert.Equal("MAP01|SALES_SLIP|매출전표 'SALES' \"C:\\ERP\"", app.Table("GERP_MAP_TABLE"));
             }
         }
 

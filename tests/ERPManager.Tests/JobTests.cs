@@ -1,6 +1,8 @@
 using System.Data;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using ERPManager.Common.Data;
 using ERPManager.Global;
@@ -12,8 +14,14 @@ namespace ERPManager.Tests
     /// <summary>One test a job of ../shared/JOBS.md, through ERPMain as Program starts it.</summary>
     public class JobTests
     {
-        const string Changes = "DELETE FROM GERP_MAP_TABLE_DTL; UPDATE GSYS_ENV_CO SET ENV_VALUE = 'changed';";
-        const string Restored = "MAP01|SLIP_NO|\nMAP01|SLIP_STAT|STAT = 'Y'1000|ERP_TYPE|SAP\n1000|SYNC_CYCLE|10";
+        const string Changes = "DELETE FROM GERP_DSN_INFO; DELETE FROM GERP_MAP_TABLE; DELETE FROM GERP_MAP_TABLE_DTL; UPDATE GSYS_ENV_CO SET ENV_VALUE = 'changed';";
+        const string Restored = "DSN01|본사 ERP|Server=erp.local;Database=ERPDB;User=erp;Password='p@ss'|Y" + "MAP01|SALES_SLIP|매출전표 'SALES' \"C:\\ERP\"" +
+            "MAP01|SLIP_NO||Y\nMAP01|SLIP_STAT|STAT = 'Y'|Y" + "1000|ERP_TYPE|SAP\n1000|SYNC_CYCLE|10";
+
+        static string Settings(App app)
+        {
+            return app.Table("GERP_DSN_INFO") + app.Table("GERP_MAP_TABLE") + app.Table("GERP_MAP_TABLE_DTL") + app.Table("GSYS_ENV_CO");
+        }
 
         [Fact]
         public void Start_OpensERPMainFromAHiddenRoot()
@@ -79,12 +87,12 @@ namespace ERPManager.Tests
                 Assert.Equal(new[]
                 {
                     "DELETE FROM GERP_DSN_INFO;",
-                    "INSERT INTO GERP_DSN_INFO(DSN_ID,DSN_NAME,CONFIG_INFO,USE_YN ) VALUES ( 'DSN01' , '본사 ERP' , 'Server=erp.local;Database=ERPDB;User=erp' , 'Y');",
+                    "INSERT INTO GERP_DSN_INFO(DSN_ID,DSN_NAME,CONFIG_INFO,USE_YN ) VALUES ( 'DSN01' , '본사 ERP' , 'Server=erp.local;Database=ERPDB;User=erp;Password=''p@ss''' , 'Y');",
                     "DELETE FROM GERP_MAP_TABLE;",
-                    "INSERT INTO GERP_MAP_TABLE(MAP_ID,TABLE_NAME,MAP_DESC ) VALUES ( 'MAP01' , 'SALES_SLIP' , '매출전표');",
+                    "INSERT INTO GERP_MAP_TABLE(MAP_ID,TABLE_NAME,MAP_DESC ) VALUES ( 'MAP01' , 'SALES_SLIP' , '매출전표 ''SALES'' \"C:\\ERP\"');",
                     "DELETE FROM GERP_MAP_TABLE_DTL;",
-                    "INSERT INTO GERP_MAP_TABLE_DTL(MAP_ID,COL_NAME,COL_COND_VALUE ) VALUES ( 'MAP01' , 'SLIP_NO' , '');",
-                    "INSERT INTO GERP_MAP_TABLE_DTL(MAP_ID,COL_NAME,COL_COND_VALUE ) VALUES ( 'MAP01' , 'SLIP_STAT' , 'STAT = ''Y''');",
+                    "INSERT INTO GERP_MAP_TABLE_DTL(MAP_ID,COL_NAME,COL_COND_VALUE,USE_YN ) VALUES ( 'MAP01' , 'SLIP_NO' , '' ,'Y');",
+                    "INSERT INTO GERP_MAP_TABLE_DTL(MAP_ID,COL_NAME,COL_COND_VALUE,USE_YN ) VALUES ( 'MAP01' , 'SLIP_STAT' , 'STAT = ''Y''' , 'Y');",
                     "DELETE FROM GSYS_ENV_CO;",
                     "INSERT INTO GSYS_ENV_CO(CO_CD,ENV_KEY,ENV_VALUE ) VALUES ( '1000' , 'ERP_TYPE' , 'SAP');",
                     "INSERT INTO GSYS_ENV_CO(CO_CD,ENV_KEY,ENV_VALUE ) VALUES ( '1000' , 'SYNC_CYCLE' , '10');",
@@ -110,7 +118,7 @@ namespace ERPManager.Tests
                 app.Call("btnERPAuto_Click");
 
                 Assert.Equal(new[] { "ERP연동 테이블명과 컬럼정보가 모두 동일해야합니다.\r\n진행하시겠습니까?" }, app.Messages);
-                Assert.Equal(Restored, app.Table("GERP_MAP_TABLE_DTL") + app.Table("GSYS_ENV_CO"));
+                Assert.Equal(Restored, Settings(app));
                 string status = app.Text("tbERPStatus");
                 foreach (string table in new[] { "GERP_DSN_INFO", "GERP_MAP_TABLE", "GERP_MAP_TABLE_DTL", "GSYS_ENV_CO" })
                     Assert.Contains(" " + table + " 복구완료. \r\n", status);
@@ -145,7 +153,8 @@ namespace ERPManager.Tests
                 JToken condition = settings[2]["GERP_MAP_TABLE_DTL"][1];
                 Assert.Equal("SLIP_STAT", (string)condition["COL_NAME"]);
                 Assert.Equal("STAT = 'Y'", (string)condition["COL_COND_VALUE"]);
-                Assert.Equal("\"Server=erp.local;Database=ERPDB;User=erp\"", (string)settings[0]["GERP_DSN_INFO"][0]["CONFIG_INFO"]);
+                Assert.Equal("\"Server=erp.local;Database=ERPDB;User=erp;Password='p@ss'\"", (string)settings[0]["GERP_DSN_INFO"][0]["CONFIG_INFO"]);
+                Assert.Equal("매출전표 'SALES' \"C:\\ERP\"", (string)settings[1]["GERP_MAP_TABLE"][0]["MAP_DESC"]);
                 Assert.Contains("외부ERP연동정보 백업완료.", App.Log());
             }
         }
@@ -157,14 +166,12 @@ namespace ERPManager.Tests
             {
                 app.Connect(app.Port);
                 app.Call("btnJSONBackup_Click");
-                string before = app.Table("GERP_DSN_INFO");
-                Assert.Equal(0, app.Dbm.ExecuteNonQuery(Changes + " DELETE FROM GERP_DSN_INFO;"));
+                Assert.Equal(0, app.Dbm.ExecuteNonQuery(Changes));
 
                 app.File = App.BackupFile();
                 app.Call("btnJSONAuto_Click");
 
-                Assert.Equal(Restored, app.Table("GERP_MAP_TABLE_DTL") + app.Table("GSYS_ENV_CO"));
-                Assert.Equal(before, app.Table("GERP_DSN_INFO"));
+                Assert.Equal(Restored, Settings(app));
                 Assert.Contains(" GERP_MAP_TABLE_DTL 복구완료. \r\n", app.Text("tbERPStatus"));
                 Assert.DoesNotContain("복구실패", app.Text("tbERPStatus"));
             }
@@ -188,7 +195,13 @@ namespace ERPManager.Tests
                 app.Connect(app.Port);
                 DataTable one, first, second;
                 GeneralDictionary result;
+                var trace = new StringWriter();
+                Trace.Listeners.Add(new TextWriterTraceListener(trace, "jobs"));
                 Assert.Equal(0, app.Dbm.ExecuteReader("select * from GSYS_ENV_CO", out one));
+                app.Dbm.dbClose();
+                Trace.Listeners.Remove("jobs");
+                Assert.Single(Regex.Matches(trace.ToString(), "Connect is Connected"));
+                Assert.DoesNotContain("Retry Connection", trace.ToString());
                 Assert.Equal(2, one.Rows.Count);
                 Assert.Equal(0, app.Dbm.ExecuteReader("select * from GSYS_ENV_CO; select * from GERP_DSN_INFO", out first, out second));
                 Assert.Equal("SYNC_CYCLE", first.Rows[1]["ENV_KEY"]);
