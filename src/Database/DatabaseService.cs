@@ -38,12 +38,12 @@ namespace ERPManager.Database
             dt                   = null;
             string szQuery       = string.Empty;
 
-            string teable_name   = string.Empty;
+            string table_name    = string.Empty;
 
 
 
             // A missing key yields an empty name, which simply matches no rows.
-            teable_name =  GetParamString(odParams, "ERP_TABLE_NAME");
+            table_name =  GetParamString(odParams, "ERP_TABLE_NAME");
 
             szQuery = string.Format(@"
                             
@@ -52,7 +52,7 @@ namespace ERPManager.Database
                 FROM information_schema.columns 
                     where table_name = '{0}' 
                 order by ORDINAL_POSITION
-            ", teable_name.Replace("'", "''"));
+            ", table_name.Replace("'", "''"));
 
 
             Trace.WriteLine("------------------------------------------------------------------");
@@ -78,11 +78,11 @@ namespace ERPManager.Database
             dt = null;
             string szQuery = string.Empty;
 
-            string teable_name = string.Empty;
+            string table_name = string.Empty;
 
 
 
-            teable_name = GetParamString(odParams, "ERP_TABLE_NAME");
+            table_name = GetParamString(odParams, "ERP_TABLE_NAME");
 
             szQuery = string.Format(@"
                             
@@ -90,7 +90,7 @@ namespace ERPManager.Database
                   *
                 from {0}
                     where 1=1
-            ", QuoteIdentifier(teable_name));
+            ", QuoteIdentifier(table_name));
 
 
             Trace.WriteLine("------------------------------------------------------------------");
