@@ -24,7 +24,7 @@ namespace ERPManager
         string filePath = string.Empty;
         string fileInfo = string.Empty;
         string stConIP = "";
-        private string isVersion = "1.0.0";//프로그램 버전이 증가하면 이 코드만 변경해주세요.
+        private string programVersion = "1.0.0";//프로그램 버전이 증가하면 이 코드만 변경해주세요.
 
         private DatabaseManager dbm;
         private DatabaseService dsl;
@@ -37,7 +37,7 @@ namespace ERPManager
         {
             InitializeComponent();
             dbm = new DatabaseManager();
-            this.Text = "ERP 연동설정 백업프로그램" + " - Version " + isVersion;
+            this.Text = "ERP 연동설정 백업프로그램" + " - Version " + programVersion;
             this.panelERP.Visible = false;
             this.panelNotice.Visible = true;
             this.tbERPStatus.Text = "";
@@ -109,8 +109,8 @@ namespace ERPManager
             {
                 return;
             }
-            int logdd = logPath.LastIndexOfAny(new char[] { '\\', '/' });
-            paths = logPath.Substring(0, logdd);
+            int separatorIndex = logPath.LastIndexOfAny(new char[] { '\\', '/' });
+            paths = logPath.Substring(0, separatorIndex);
             paths += logName;
 
             if (File.Exists(paths))
@@ -126,27 +126,27 @@ namespace ERPManager
         public bool checkErpBackupFolder()
         {
             printStatus("ERP백업폴더의 유무를 체크 중입니다.");
-            DirectoryInfo di = new DirectoryInfo(insideBankPathC);
-            DirectoryInfo di2 = new DirectoryInfo(insideBankPathD);
-            DirectoryInfo di1 = new DirectoryInfo(erpFilePathC);
-            DirectoryInfo di3 = new DirectoryInfo(erpFilePathD);
+            DirectoryInfo insideBankDirC = new DirectoryInfo(insideBankPathC);
+            DirectoryInfo insideBankDirD = new DirectoryInfo(insideBankPathD);
+            DirectoryInfo erpDirC = new DirectoryInfo(erpFilePathC);
+            DirectoryInfo erpDirD = new DirectoryInfo(erpFilePathD);
 
-            if (di.Exists)
+            if (insideBankDirC.Exists)
             {
-                if (!di1.Exists)
+                if (!erpDirC.Exists)
                 {
-                    di1.Create();
+                    erpDirC.Create();
                     erpCheck = "C";
                 }
                 else
                     erpCheck = "C";
                 return true;
             }
-            else if (di2.Exists)
+            else if (insideBankDirD.Exists)
             {
-                if (!di3.Exists)
+                if (!erpDirD.Exists)
                 {
-                    di3.Create();
+                    erpDirD.Create();
                     erpCheck = "D";
                 }
                 else
