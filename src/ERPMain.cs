@@ -205,7 +205,7 @@ namespace ERPManager
                 else if (filePath.Contains("ERPConInfo"))
                 {
                     string txtValues = File.ReadAllText(filePath);
-                    if (!txtValues.ToString().Equals(""))
+                    if (!txtValues.Equals(""))
                     {
                         fileInfo = txtValues;
                         printStatus("대기 중입니다.");
@@ -471,7 +471,7 @@ namespace ERPManager
                     {
                         if (splitTb[j].StartsWith("DELETE FROM " + tableName + ";") || splitTb[j].StartsWith("INSERT INTO " + tableName + "("))
                         {
-                            sqlinfo += splitTb[j].ToString();
+                            sqlinfo += splitTb[j];
                         }
                     }
                     if (!string.IsNullOrEmpty(sqlinfo))

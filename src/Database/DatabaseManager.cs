@@ -190,9 +190,6 @@ namespace ERPManager.Database{
                 dbAdapter.SelectCommand = dbCmd;
                 
 
-                dtOut   = new DataTable();
-                dtOut2  = new DataTable();
-
                 DataSet ds = new DataSet();
                 // The adapter names result sets Table, Table1 and so on; these mappings rename the
                 // first two in the DataSet.
@@ -201,7 +198,6 @@ namespace ERPManager.Database{
                 dbAdapter.Fill(ds);
                 
                 
-                // The two empty tables created above are replaced by the DataSet's tables here.
                 dtOut   = ds.Tables[0];
                 dtOut2  = ds.Tables[1];
                 
